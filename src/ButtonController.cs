@@ -1,0 +1,6 @@
+using System;
+
+public class ButtonController
+{
+    public static Action<bool> onClickEvent = delegate {};
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one of the progress, success and error icons.
+/// </summary>
+public class CloudSaveIndicator : MonoBehaviour
+{
+    public GameObject progress;
+    public GameObject success;
+    public GameObject error;
+
+    public void IndicateProgress()
+    {
+        Show(progress);
+    }
+
+    public void IndicateSuccess()
+    {
+        Show(success);
+    }
+
+    public void IndicateError()
+    {
+        Show(error);
+    }
+
+    private void Show(GameObject icon)
+    {
+        progress.SetActive(icon == progress);
+        success.SetActive(icon == success);
+        error.SetActive(icon == error);
+    }
+}

@@ -1,0 +1,4 @@
+public static class Keys
+{
+    public const string InitialStart = "InitialStart";
+}

@@ -1,0 +1,4 @@
+public class ResultsGui
+{
+    public static string productPrice;
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The player's save, kept in PlayerPrefs and merged with the cloud copy on Syncronize.
+/// </summary>
+public class SaveManager : MonoBehaviour
+{
+    public static SaveManager Instance;
+    private static readonly string[] syncedKeys = {"Coins", "TutorialCompleted", "TutorialSection", "UnlockedLevels", "FreeCheckpoints"};
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public CloudSaveAutoSync AutoSync
+    {
+        get
+        {
+            return (CloudSaveAutoSync)PlayerPrefs.GetInt("AutoSync");
+        }
+        set
+        {
+            PlayerPrefs.SetInt("AutoSync", (int)value);
+        }
+    }
+
+    public int GetTotalCollectedCoins()
+    {
+        return PlayerPrefs.GetInt("Coins");
+    }
+
+    public bool IsTutorialCompleted()
+    {
+        return PlayerPrefs.GetInt("TutorialCompleted") == 1;
+    }
+
+    public void RegisterTutorialCompleted()
+    {
+        PlayerPrefs.SetInt("TutorialCompleted", 1);
+    }
+
+    public int GetCurrentTutorialSection(int first, int last)
+    {
+        return Math.Max(first, Math.Min(last, PlayerPrefs.GetInt("TutorialSection", first)));
+    }
+
+    public int GetDailyChallengePercentage()
+    {
+        return PlayerPrefs.GetInt("DailyPercentage" + DateTime.Today.ToString("yyyyMMdd"));
+    }
+
+    public int GetUnlockedLevelCount()
+    {
+        return Math.Max(1, PlayerPrefs.GetInt("UnlockedLevels"));
+    }
+
+    public void SetFreeCheckpoints(bool value)
+    {
+        PlayerPrefs.SetInt("FreeCheckpoints", value ? 1 : 0);
+    }
+
+    public bool IsRemoveAdsPurchased()
+    {
+        return PlayerPrefs.GetInt(Products.RemoveAds.ToString()) == 1;
+    }
+
+    public bool IsUnlockedAll()
+    {
+        return PlayerPrefs.GetInt(Products.UnlockAll.ToString()) == 1;
+    }
+
+    /// <summary>
+    /// Merges the local save and the cloud copy, each value the higher of the two, and writes the
+    /// result to both; false when the player is not signed in.
+    /// </summary>
+    public void Syncronize(Action<bool> callback)
+    {
+        if(!PluginManager.Instance.GamePlatform.IsSignedIn())
+        {
+            callback(false);
+            return;
+        }
+
+        PluginManager.Instance.CloudSave.Load((cloudData) =>
+        {
+            Dictionary<string, int> cloud = new Dictionary<string, int>();
+            foreach(string pair in cloudData.Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] keyValue = pair.Split('=');
+                cloud[keyValue[0]] = int.Parse(keyValue[1]);
+            }
+
+            string merged = "";
+            foreach(string key in syncedKeys)
+            {
+                int cloudValue;
+                cloud.TryGetValue(key, out cloudValue);
+                if(PlayerPrefs.GetInt(key) < cloudValue)
+                    PlayerPrefs.SetInt(key, cloudValue);
+                merged += key + "=" + PlayerPrefs.GetInt(key) + ";";
+            }
+            PluginManager.Instance.CloudSave.Save(merged);
+            callback(true);
+        });
+    }
+}

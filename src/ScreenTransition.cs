@@ -1,0 +1,35 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Covers the screen by fading its CanvasGroup in over transitionTime.
+/// </summary>
+[RequireComponent(typeof(CanvasGroup))]
+public class ScreenTransition : MonoBehaviour
+{
+    public static ScreenTransition Instance;
+    public float transitionTime = 0.5f;
+
+    private void Awake()
+    {
+        Instance = this;
+        GetComponent<CanvasGroup>().alpha = 0f;
+    }
+
+    public void Cover()
+    {
+        StartCoroutine(Fade());
+    }
+
+    private IEnumerator Fade()
+    {
+        CanvasGroup group = GetComponent<CanvasGroup>();
+        float start = Time.time;
+        while(Time.time - start < transitionTime)
+        {
+            group.alpha = (Time.time - start) / transitionTime;
+            yield return null;
+        }
+        group.alpha = 1f;
+    }
+}

@@ -1,0 +1,5 @@
+public class TutorialData
+{
+    public string levelResource;
+    public int sectionNumber;
+}
