@@ -24,14 +24,18 @@ public class CharacterButton : MonoBehaviour
     {
         while(enabled)
         {
-            // Ends the loop until the next OnEnable if the list is not loaded yet; Initializer
-            // runs in parallel, so the first pass can exit here.
-            if(anim == null || !gameObject.activeInHierarchy || (characterList == null))
+            // Waits while Initializer, running in parallel, has not loaded the list yet.
+            if(characterList == null)
+            {
+                yield return null;
+                continue;
+            }
+
+            if(anim == null || !gameObject.activeInHierarchy)
                 yield break;
 
-            // Random.Range with ints excludes the max, so passing Count - 1 never picks the last
-            // entry; a one-entry list makes Range(0, 0), which returns 0.
-            anim.Initialize(characterList[UnityEngine.Random.Range(0, characterList.Count - 1)]);
+            // Random.Range with ints excludes the max, so Count lets every entry be picked.
+            anim.Initialize(characterList[UnityEngine.Random.Range(0, characterList.Count)]);
 
             Vector3 scale = Vector3.zero;
             Vector3 step = new Vector3(1f, 1f, 1f) * 0.05f;

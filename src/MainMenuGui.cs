@@ -113,6 +113,7 @@ public class MainMenuGui : MenuPanel
 
     public void WaitAd()
     {
+        AdvertManager.Instance.ShowInterstitial();
     }
 
     private void Update()
@@ -242,6 +243,7 @@ public class MainMenuGui : MenuPanel
 
     private void SetupGooglePlayButton()
     {
+        subbuttons.Reset();
     }
 
     private void SetupDailyChallengeButton()
@@ -622,10 +624,12 @@ public class MainMenuGui : MenuPanel
 
     public void AnimationOfferWallOpen()
     {
+        offerWallButtonAnimator.SetBool("Open", true);
     }
     
     public void AnimationOfferWallHide()
     {
+        offerWallButtonAnimator.SetBool("Open", false);
     }
 
     private IEnumerator LoadTutorialAfter(float seconds)
@@ -644,6 +648,25 @@ public class MainMenuGui : MenuPanel
 
     private void CheckForUndecidedAutoSync()
     {
+        if(PluginManager.Instance.GamePlatform.IsSignedIn() && SaveManager.Instance.AutoSync == CloudSaveAutoSync.Undecided)
+        {
+            string message = LanguageManager.Instance.GetTextValue("Popup.AutoSync.Message");
+            string yesButton = LanguageManager.Instance.GetTextValue("Popup.Generic.Yes");
+            string noButton = LanguageManager.Instance.GetTextValue("Popup.Generic.No");
+            MenuSystem.ShowPopupMessage(MessagePopup.IconType.Info, message, 2, new Color[] {Color.green, Color.white}, new string[] {yesButton, noButton}, (button) =>
+            {
+                MenuController.Instance.MenuSystem.popupLayer.CloseCurrent();
+                if(button == 0)
+                {
+                    SaveManager.Instance.AutoSync = CloudSaveAutoSync.On;
+                    CloudSaveSyncronize(true);
+                }
+                else
+                {
+                    SaveManager.Instance.AutoSync = CloudSaveAutoSync.Off;
+                }
+            });
+        }
     }
 
     /// <summary>

@@ -2,32 +2,15 @@
 using System;
 using UnityEngine;
 
-namespace ZalderexMoreGames
+namespace ZalderexMoreGames;
+
+public class MoreGamesPanelController : MonoBehaviour
 {
-    public class MoreGamesPanelController : MonoBehaviour
-    {
-        public static MoreGamesPanelController Instance;
-        public event Action showPanelEvent;
-        public event Action hidePanelEvent;
+    public static MoreGamesPanelController Instance;
+    public event Action showPanelEvent, hidePanelEvent;
 
-        private void Awake()
-        {
-            Instance = this;
-        }
-
-        public void Show()
-        {
-            gameObject.SetActive(true);
-            if(showPanelEvent != null)
-                showPanelEvent();
-        }
-
-        // What the panel's close button does.
-        public void Hide()
-        {
-            gameObject.SetActive(false);
-            if(hidePanelEvent != null)
-                hidePanelEvent();
-        }
-    }
+    private void Awake() { Instance = this; }
+    public void Show() { gameObject.SetActive(true); showPanelEvent.Invoke(); }
+    // What the panel's close button does.
+    public void Hide() { gameObject.SetActive(false); hidePanelEvent.Invoke(); }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's runtime API (Unity is not rebuilt): time, input, random numbers,
-// PlayerPrefs kept in memory, logging, the application, resources, web requests and value types.
+// PlayerPrefs in memory, logging, the application, resources, web requests, animation and value types.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,292 +7,161 @@ using System.Net.Http;
 using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Time
 {
-    public static class Time
+    public static float time, deltaTime = 0.02f;
+    public static int frameCount;
+}
+
+public enum KeyCode { None, Escape }
+
+public static class Input
+{
+    internal static bool mouseDown;
+    internal static KeyCode keyDown;
+    public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+    public static bool GetKeyDown(KeyCode key) { return key == keyDown; }
+}
+
+public static class Random
+{
+    private static System.Random random = new System.Random();
+    public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+    public static float Range(float min, float max) { return min + (max - min) * random.Next(1000001) / 1000000f; }
+}
+
+public static class PlayerPrefs
+{
+    private static Dictionary<string, int> ints = new Dictionary<string, int>();
+    public static int GetInt(string key, int defaultValue = 0) { int value; return ints.TryGetValue(key, out value) ? value : defaultValue; }
+    public static void SetInt(string key, int value) { ints[key] = value; }
+    public static void DeleteAll() { ints.Clear(); }
+}
+
+public static class Debug
+{
+    public static void Log(object message) { Console.WriteLine(message); }
+}
+
+public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
+public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+public static class Application
+{
+    // Both settable here only, so that tests can take the other branches.
+    public static RuntimePlatform platform;
+    internal static NetworkReachability? reachability;
+
+    public static NetworkReachability internetReachability
     {
-        public static float time;
-        public static float deltaTime = 0.02f;
-        public static int frameCount;
+        get { return reachability ?? (NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable); }
+        set { reachability = value; }
     }
 
-    public enum KeyCode
+    public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+    public static void Quit() { EngineDriver.Quit(); }
+}
+
+public class Texture2D : Object
+{
+    public int width, height;
+    public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    // Sized from the PNG header: IHDR width and height, big-endian.
+    internal static Texture2D FromPng(byte[] png) { return new Texture2D(png[18] << 8 | png[19], png[22] << 8 | png[23]); }
+}
+
+public class Sprite : Object
+{
+    public Texture2D texture;
+    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture.name }; }
+}
+
+public static class Resources
+{
+    // PNGs shipped under src/Resources/ and copied beside the program; null when absent.
+    public static T Load<T>(string path) where T : Object
     {
-        None,
-        Escape
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
+        if(!File.Exists(file)) return null;
+        Texture2D texture = Texture2D.FromPng(File.ReadAllBytes(file));
+        texture.name = Path.GetFileName(path);
+        return Sprite.Create(texture, new Rect(), new Vector2()) as T;
     }
+}
 
-    public static class Input
-    {
-        internal static bool mouseDown;
-        internal static KeyCode keyDown;
+public class WWW : YieldInstruction
+{
+    private static HttpClient client = new HttpClient();
+    private Task<byte[]> request;
+    public WWW(string url) { request = client.GetByteArrayAsync(url); }
+    public bool isDone { get { return request.IsCompleted; } }
+    public string error { get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; } }
+    public Texture2D texture { get { return Texture2D.FromPng(request.Result); } }
+    internal override bool Ready() { return isDone; }
+}
 
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && mouseDown;
-        }
+public struct AnimatorStateInfo
+{
+    public float normalizedTime;
+}
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return key == keyDown;
-        }
-    }
+// Every state is a 1 s clip that starts when a parameter changes value.
+public class Animator : Behaviour
+{
+    internal static Dictionary<int, string> names = new Dictionary<int, string>();
+    internal SortedDictionary<int, bool> bools = new SortedDictionary<int, bool>();
+    private float changed = -1000f;
 
-    public static class Random
-    {
-        private static System.Random random = new System.Random();
+    public static int StringToHash(string name) { names[name.GetHashCode()] = name; return name.GetHashCode(); }
+    public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
+    public void SetBool(int id, bool value) { if(GetBool(id) != value) changed = Time.time; bools[id] = value; }
+    public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+    public bool GetBool(int id) { bool value; bools.TryGetValue(id, out value); return value; }
+    public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { normalizedTime = Time.time - changed }; }
+}
 
-        public static int Range(int min, int max)
-        {
-            return max <= min ? min : random.Next(min, max);
-        }
+public class CanvasGroup : Component
+{
+    public bool interactable = true;
+    public float alpha = 1f;
+}
 
-        public static float Range(float min, float max)
-        {
-            return min + (max - min) * random.Next(1000001) / 1000000f;
-        }
-    }
+public class AsyncOperation : YieldInstruction
+{
+    public bool allowSceneActivation = true, isDone;
+    internal int scene;
+    internal override bool Ready() { return isDone; }
+}
 
-    public static class PlayerPrefs
-    {
-        private static Dictionary<string, int> ints = new Dictionary<string, int>();
+public struct Vector2
+{
+    public float x, y;
+    public Vector2(float x, float y) { this.x = x; this.y = y; }
+}
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            int value;
-            return ints.TryGetValue(key, out value) ? value : defaultValue;
-        }
+public struct Vector3
+{
+    public float x, y, z;
+    public static readonly Vector3 zero = new Vector3(0, 0, 0), one = new Vector3(1, 1, 1);
+    public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+    public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+    public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+    public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+    public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+}
 
-        public static void SetInt(string key, int value)
-        {
-            ints[key] = value;
-        }
+public struct Rect
+{
+    public float x, y, width, height;
+    public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+}
 
-        public static void DeleteAll()
-        {
-            ints.Clear();
-        }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
-    }
-
-    public enum RuntimePlatform
-    {
-        LinuxPlayer,
-        WindowsPlayer,
-        Android,
-        IPhonePlayer
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
-    public static class Application
-    {
-        // Settable here only, so that tests can take the other branches.
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-        internal static NetworkReachability? reachability;
-
-        public static NetworkReachability internetReachability
-        {
-            get
-            {
-                if(reachability.HasValue)
-                    return reachability.Value;
-                return NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-            }
-            set { reachability = value; }
-        }
-
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL: " + url);
-        }
-
-        public static void Quit()
-        {
-            EngineDriver.Quit();
-        }
-    }
-
-    public class Texture2D : Object
-    {
-        public int width;
-        public int height;
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-
-        // Sized from the PNG header (IHDR width and height, big-endian).
-        internal static Texture2D FromPng(byte[] png)
-        {
-            return new Texture2D(BigEndian(png, 16), BigEndian(png, 20));
-        }
-
-        private static int BigEndian(byte[] data, int at)
-        {
-            return data[at] << 24 | data[at + 1] << 16 | data[at + 2] << 8 | data[at + 3];
-        }
-    }
-
-    public class Sprite : Object
-    {
-        public Texture2D texture;
-        public Rect rect;
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            Sprite sprite = new Sprite();
-            sprite.name = texture.name;
-            sprite.texture = texture;
-            sprite.rect = rect;
-            return sprite;
-        }
-    }
-
-    public static class Resources
-    {
-        // PNGs shipped under src/Resources/ and copied beside the program.
-        public static T Load<T>(string path) where T : Object
-        {
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
-            if(!File.Exists(file))
-                return null;
-            Texture2D texture = Texture2D.FromPng(File.ReadAllBytes(file));
-            texture.name = Path.GetFileName(path);
-            return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero) as T;
-        }
-    }
-
-    public class WWW : YieldInstruction
-    {
-        private static HttpClient client = new HttpClient();
-        private Task<byte[]> request;
-
-        public WWW(string url)
-        {
-            request = client.GetByteArrayAsync(url);
-        }
-
-        public bool isDone
-        {
-            get { return request.IsCompleted; }
-        }
-
-        public string error
-        {
-            get { return request.IsCompleted && !request.IsCompletedSuccessfully ? request.Exception.GetBaseException().Message : null; }
-        }
-
-        public Texture2D texture
-        {
-            get { return Texture2D.FromPng(request.Result); }
-        }
-
-        internal override bool Ready()
-        {
-            return isDone;
-        }
-    }
-
-    public struct Vector2
-    {
-        public float x;
-        public float y;
-        public static readonly Vector2 zero = new Vector2(0, 0);
-
-        public Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
-    }
-
-    public struct Vector3
-    {
-        public float x;
-        public float y;
-        public float z;
-        public static readonly Vector3 zero = new Vector3(0, 0, 0);
-        public static readonly Vector3 one = new Vector3(1, 1, 1);
-
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-
-        public float sqrMagnitude
-        {
-            get { return x * x + y * y + z * z; }
-        }
-
-        public static Vector3 operator +(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
-
-        public static Vector3 operator -(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        }
-
-        public static Vector3 operator *(Vector3 a, float d)
-        {
-            return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-    }
-
-    public struct Rect
-    {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
-    }
-
-    public struct Color
-    {
-        public float r;
-        public float g;
-        public float b;
-        public float a;
-        public static readonly Color green = new Color(0, 1, 0);
-        public static readonly Color white = new Color(1, 1, 1);
-
-        public Color(float r, float g, float b, float a = 1f)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a);
-        }
-    }
+public struct Color
+{
+    public float r, g, b, a;
+    public static readonly Color green = new Color(0, 1, 0), white = new Color(1, 1, 1);
+    public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    public override string ToString() { return string.Format("RGBA({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", r, g, b, a); }
 }
