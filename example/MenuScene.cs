@@ -81,19 +81,17 @@ public static class MenuScene
         menu = Add<MainMenuGui>("MainMenu", canvas);
         GameObject m = menu.gameObject;
         system.firstScreen = menu;
-        system.messagePopup = Add<MessagePopup>("MessagePopup", canvas, false);
-        GameObject popup = system.messagePopup.gameObject;
-        system.messagePopup.icon = Add<Image>("Icon", popup);
-        system.messagePopup.messageText = Add<Text>("Message", popup);
-        system.messagePopup.buttons = new Button[] {MakeButton("Button0", popup), MakeButton("Button1", popup)};
-        system.messagePopup.buttonTexts = system.messagePopup.buttons.Select(b => Add<Text>("Text", b.gameObject)).ToArray();
+        MessagePopup popup = system.messagePopup = Add<MessagePopup>("MessagePopup", canvas, false);
+        popup.icon = Add<Image>("Icon", popup.gameObject);
+        popup.messageText = Add<Text>("Message", popup.gameObject);
+        popup.buttons = new Button[] {MakeButton("Button0", popup.gameObject), MakeButton("Button1", popup.gameObject)};
+        popup.buttonTexts = popup.buttons.Select(b => Add<Text>("Text", b.gameObject)).ToArray();
 
         menu.difficultySelectGui = Add<DifficutlySelectGui>("DifficultySelect", canvas, false);
         menu.levelSelectGui = Add<LevelSelectGui>("LevelSelect", canvas, false);
         menu.levelSelectGui.levelButtons = Enumerable.Range(1, 5).Select(i => MakeButton("Level" + i, menu.levelSelectGui.gameObject)).ToArray();
         menu.levelSelectPanel = menu.levelSelectGui;
         menu.shopPanel = Add<MenuPanel>("Shop", canvas, false);
-        Add<CoinDisplay>("CoinDisplay", menu.shopPanel.gameObject);
         menu.giftPanel = Add<MenuPanel>("Gift", canvas, false);
         menu.giftPanel_1 = Add<MenuPanel>("Gift_1", canvas, false);
         menu.giftPanel_2 = Add<MenuPanel>("Gift_2", canvas, false);
@@ -105,6 +103,7 @@ public static class MenuScene
         menu.logo_1 = Resources.Load<Sprite>("logo_1");
         menu.logo_2 = Resources.Load<Sprite>("logo_2");
         menu.coinText = Add<Text>("Coins", m);
+        Add<CoinDisplay>("CoinDisplay", m);
         menu.playButton = MakeButton("PlayButton", m).gameObject;
         menu.dailyChallangeButton = Add<CanvasGroup>("DailyChallengeButton", m);
         menu.dailyChallangeColor = menu.dailyChallangeButton.gameObject.AddComponent<Image>();

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-/// <summary>
-/// Listens for the back key while enabled and invokes what the scene wires to onBack.
-/// </summary>
+// Listens for the back key while enabled and invokes what the scene wires to onBack.
 public class BackButtonController : MonoBehaviour
 {
     public UnityEvent onBack = new UnityEvent();

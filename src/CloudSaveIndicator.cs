@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Shows one of the progress, success and error icons.
-/// </summary>
 public class CloudSaveIndicator : MonoBehaviour
 {
     public GameObject progress;

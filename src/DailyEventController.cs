@@ -10,9 +10,7 @@ public class DailyEventController : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>
-    /// Time left to the next local midnight as HH:MM:SS.
-    /// </summary>
+    // Time left to the next local midnight as HH:MM:SS.
     public string GetNextDayFormattedCountown()
     {
         TimeSpan left = DateTime.Today.AddDays(1) - DateTime.Now;

@@ -1,8 +1,6 @@
 public class DifficutlySelectGui : MenuPanel
 {
-    /// <summary>
-    /// The difficulty comes as an int, as a Unity button passes it.
-    /// </summary>
+    // The difficulty comes as an int, as a Unity button passes it.
     public void ButtonDifficultyPressed(int difficulty)
     {
         DailyEventController.Instance.SelectDifficulty((Difficulty)difficulty);

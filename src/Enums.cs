@@ -41,9 +41,6 @@ public enum PlatformTypes
     TestIGL
 }
 
-/// <summary>
-/// Build indices of the scenes.
-/// </summary>
 public enum Scenes
 {
     MainMenu = 0,

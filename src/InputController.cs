@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Hands the back key to the last added listener.
-/// </summary>
+// Hands the back key to the last added listener.
 public class InputController : MonoBehaviour
 {
     public static InputController Instance;

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>
-/// A stack of panels. On the gui layer one screen shows at a time; a popup layer shows its panels
-/// over the screen of the layer below.
-/// </summary>
+// A stack of panels: one screen at a time on the gui layer, popups over the layer below.
 public class MenuLayer
 {
     public MenuLayer below;

@@ -39,9 +39,6 @@ public class MenuPanel : MonoBehaviour
     {
     }
 
-    /// <summary>
-    /// The panel above this one closed.
-    /// </summary>
     public void OnClosedEvent()
     {
         SelectInitial();

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The player's save, kept in PlayerPrefs and merged with the cloud copy on Syncronize.
-/// </summary>
+// The player's save, kept in PlayerPrefs and merged with the cloud copy on Syncronize.
 public class SaveManager : MonoBehaviour
 {
     public static SaveManager Instance;
@@ -72,10 +70,7 @@ public class SaveManager : MonoBehaviour
         return PlayerPrefs.GetInt(Products.UnlockAll.ToString()) == 1;
     }
 
-    /// <summary>
-    /// Merges the local save and the cloud copy, each value the higher of the two, and writes the
-    /// result to both; false when the player is not signed in.
-    /// </summary>
+    // Each value becomes the higher of the local and the cloud one, on both sides.
     public void Syncronize(Action<bool> callback)
     {
         if(!PluginManager.Instance.GamePlatform.IsSignedIn())

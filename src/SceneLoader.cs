@@ -2,9 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// Loads levels and keeps their data in levelData for the loaded level to read.
-/// </summary>
+// Loads levels and keeps their data in levelData for the loaded level to read.
 public static class SceneLoader
 {
     public static Hashtable levelData;
@@ -20,9 +18,7 @@ public static class SceneLoader
         LoadLevel(level, false, data, false);
     }
 
-    /// <summary>
-    /// keepInactive holds an async load until ActivateLevel.
-    /// </summary>
+    // keepInactive holds an async load until ActivateLevel.
     public static void LoadLevel(int level, bool keepInactive, Hashtable data, bool async)
     {
         levelData = data;

@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-/// <summary>
-/// Covers the screen by fading its CanvasGroup in over transitionTime.
-/// </summary>
+// Covers the screen by fading its CanvasGroup in over transitionTime.
 [RequireComponent(typeof(CanvasGroup))]
 public class ScreenTransition : MonoBehaviour
 {

@@ -85,9 +85,7 @@ public static class Resources
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
         if(!File.Exists(file)) return null;
-        Texture2D texture = Texture2D.FromPng(File.ReadAllBytes(file));
-        texture.name = Path.GetFileName(path);
-        return Sprite.Create(texture, new Rect(), new Vector2()) as T;
+        return new Sprite { name = Path.GetFileName(path), texture = Texture2D.FromPng(File.ReadAllBytes(file)) } as T;
     }
 }
 
