@@ -1,5 +1,4 @@
-// Not Unity: the engine host's part. Builds the main menu scene in code, as the Unity scene holds it,
-// and delivers the player's typed input, one command a line, each followed by the frames it takes.
+// Not Unity: the engine host's part. Builds the main menu scene in code and delivers typed input.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -17,27 +16,20 @@ public static class MenuScene
     public static void Main()
     {
         Build();
+        EngineDriver.Frame();
         string line;
         while(!EngineDriver.quit && (line = Console.ReadLine()) != null)
         {
-            try
-            {
-                Command(line);
-            }
-            catch(Exception e)
-            {
-                Console.WriteLine("Error: " + e.Message);
-            }
+            try { Command(line); }
+            catch(Exception e) { Console.WriteLine("Error: " + e.Message); }
         }
-        if(!EngineDriver.quit)
-            Application.Quit();
+        if(!EngineDriver.quit) Application.Quit();
     }
 
     private static GameObject Make(string name, GameObject parent, bool active = true)
     {
         GameObject go = new GameObject(name);
-        if(parent != null)
-            go.transform.SetParent(parent.transform);
+        if(parent != null) go.transform.SetParent(parent.transform);
         go.SetActive(active);
         return go;
     }
@@ -54,29 +46,17 @@ public static class MenuScene
         return button;
     }
 
-    private static void PurchaseButton(string product, GameObject parent)
-    {
-        GameObject button = MakeButton(product + "Button", parent).gameObject;
-        button.SetActive(false);
-        button.AddComponent<DisableIfPurchased>().product = product;
-        button.SetActive(true);
-    }
-
     public static void Build()
     {
         GameObject managers = Make("Managers", null);
-        managers.AddComponent<SaveManager>();
-        managers.AddComponent<Database>();
-        managers.AddComponent<ConfigDatabase>();
-        managers.AddComponent<DailyEventController>();
-        managers.AddComponent<InputController>();
-        managers.AddComponent<InternetChecker>();
-        managers.AddComponent<EventSystem>();
+        foreach(Type type in new Type[] {typeof(SaveManager), typeof(Database), typeof(ConfigDatabase), typeof(DailyEventController), typeof(InputController), typeof(InternetChecker), typeof(EventSystem)})
+            managers.AddComponent(type);
         managers.AddComponent<WaitingBlocker>().blocker = Make("WaitingBlocker", managers, false);
         Add<ScreenTransition>("ScreenTransition", null);
         Add<MoreGamesPanelController>("MoreGamesPanel", null).gameObject.SetActive(false);
 
-        GameObject canvas = Make("Canvas", null);
+        // Awake and OnEnable once every field is set, as when Unity loads a scene.
+        GameObject canvas = Make("Canvas", null, false);
         MenuSystem system = canvas.AddComponent<MenuController>().MenuSystem;
         menu = Add<MainMenuGui>("MainMenu", canvas);
         GameObject m = menu.gameObject;
@@ -88,9 +68,9 @@ public static class MenuScene
         popup.buttonTexts = popup.buttons.Select(b => Add<Text>("Text", b.gameObject)).ToArray();
 
         menu.difficultySelectGui = Add<DifficutlySelectGui>("DifficultySelect", canvas, false);
-        menu.levelSelectGui = Add<LevelSelectGui>("LevelSelect", canvas, false);
-        menu.levelSelectGui.levelButtons = Enumerable.Range(1, 5).Select(i => MakeButton("Level" + i, menu.levelSelectGui.gameObject)).ToArray();
-        menu.levelSelectPanel = menu.levelSelectGui;
+        LevelSelectGui levelSelect = menu.levelSelectGui = Add<LevelSelectGui>("LevelSelect", canvas, false);
+        levelSelect.levelButtons = Enumerable.Range(1, 5).Select(i => MakeButton("Level" + i, levelSelect.gameObject)).ToArray();
+        menu.levelSelectPanel = levelSelect;
         menu.shopPanel = Add<MenuPanel>("Shop", canvas, false);
         menu.giftPanel = Add<MenuPanel>("Gift", canvas, false);
         menu.giftPanel_1 = Add<MenuPanel>("Gift_1", canvas, false);
@@ -105,9 +85,10 @@ public static class MenuScene
         menu.coinText = Add<Text>("Coins", m);
         Add<CoinDisplay>("CoinDisplay", m);
         menu.playButton = MakeButton("PlayButton", m).gameObject;
-        menu.dailyChallangeButton = Add<CanvasGroup>("DailyChallengeButton", m);
-        menu.dailyChallangeColor = menu.dailyChallangeButton.gameObject.AddComponent<Image>();
-        menu.dailyChallengeDroplet = Add<DropletController>("Droplet", menu.dailyChallangeButton.gameObject);
+        GameObject daily = Make("DailyChallengeButton", m);
+        menu.dailyChallangeButton = daily.AddComponent<CanvasGroup>();
+        menu.dailyChallangeColor = daily.AddComponent<Image>();
+        menu.dailyChallengeDroplet = Add<DropletController>("Droplet", daily);
         menu.dailyPercentText = Add<Text>("DailyPercent", m);
         menu.dailyCountdownText = Add<Text>("DailyCountdown", m);
         menu.timeText = Add<Text>("Time", m);
@@ -118,29 +99,29 @@ public static class MenuScene
         menu.noticeImage = Add<Image>("NoticeImage", menu.notice).gameObject;
         menu.noticeImage.GetComponent<Image>().sprite = Resources.Load<Sprite>("notice");
         menu.offerWallButtonAnimator = MakeButton("OfferWallButton", m).gameObject.AddComponent<Animator>();
-        menu.subbuttons = Add<Subbuttons>("GooglePlaySubbuttons", m);
-        menu.subbuttons.animator = menu.subbuttons.gameObject.AddComponent<Animator>();
-        menu.subbuttons.objectsToHide = new string[] {"Achievements", "Leaderboard", "Logout"}.Select(s => MakeButton(s + "Button", menu.subbuttons.gameObject)).ToArray();
-        menu.achievementsButtonObject = menu.subbuttons.objectsToHide[0].gameObject;
-        menu.cloudSaveIndicator = Add<CloudSaveIndicator>("CloudSaveIndicator", m);
-        menu.cloudSaveIndicator.progress = Make("SyncProgress", menu.cloudSaveIndicator.gameObject, false);
-        menu.cloudSaveIndicator.success = Make("SyncSuccess", menu.cloudSaveIndicator.gameObject, false);
-        menu.cloudSaveIndicator.error = Make("SyncError", menu.cloudSaveIndicator.gameObject, false);
+        Subbuttons subbuttons = menu.subbuttons = Add<Subbuttons>("GooglePlaySubbuttons", m);
+        subbuttons.animator = subbuttons.gameObject.AddComponent<Animator>();
+        subbuttons.objectsToHide = new string[] {"Achievements", "Leaderboard", "Logout"}.Select(s => MakeButton(s + "Button", subbuttons.gameObject)).ToArray();
+        menu.achievementsButtonObject = subbuttons.objectsToHide[0].gameObject;
+        CloudSaveIndicator indicator = menu.cloudSaveIndicator = Add<CloudSaveIndicator>("CloudSaveIndicator", m);
+        indicator.progress = Make("SyncProgress", indicator.gameObject, false);
+        indicator.success = Make("SyncSuccess", indicator.gameObject, false);
+        indicator.error = Make("SyncError", indicator.gameObject, false);
         menu.backButton = Add<BackButtonController>("BackButton", m);
         menu.backButton.onBack.AddListener(menu.ButtonExitPressed);
 
         Add<CharacterButton>("CharacterPreview", m);
-        PurchaseButton("RemoveAds", m);
-        PurchaseButton("UnlockAll", m);
+        MakeButton("RemoveAdsButton", m).gameObject.AddComponent<DisableIfPurchased>().product = "RemoveAds";
+        MakeButton("UnlockAllButton", m).gameObject.AddComponent<DisableIfPurchased>().product = "UnlockAll";
         secretArea = Add<SuperSecret>("SecretTapArea", m).gameObject;
         Add<Text>("CharacterName", m).gameObject.AddComponent<CharacterTextSwitchToChineese>().china = Add<Image>("NameImage", m);
+        canvas.SetActive(true);
     }
 
     public static void Command(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if(words.Length == 0)
-            return;
+        if(words.Length == 0) return;
         switch(words[0])
         {
             case "tap":
@@ -149,24 +130,12 @@ public static class MenuScene
                 EngineDriver.Run(words[1] == "long" ? 0.48f : 0.08f);
                 EngineDriver.PointerUp(secretArea);
                 break;
-            case "back":
-                EngineDriver.KeyPress(KeyCode.Escape);
-                break;
-            case "focus":
-                EngineDriver.Focus(true);
-                break;
-            case "wait":
-                EngineDriver.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
-                return;
-            case "show":
-                Console.Write(EngineDriver.Dump());
-                return;
-            case "quit":
-                Application.Quit();
-                return;
-            default:
-                Call(words[0], words.Length > 1 ? int.Parse(words[1]) : 0);
-                break;
+            case "back": EngineDriver.KeyPress(KeyCode.Escape); break;
+            case "focus": EngineDriver.Focus(true); break;
+            case "wait": EngineDriver.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); return;
+            case "show": Console.Write(EngineDriver.Dump()); return;
+            case "quit": Application.Quit(); return;
+            default: Call(words[0], words.Length > 1 ? int.Parse(words[1]) : 0); break;
         }
         EngineDriver.Run(1f);
     }

@@ -17,22 +17,10 @@ public class Database : MonoBehaviour
         Instance = this;
         characters = new CharacterEntry[]
         {
-            Entry(CharacterId.Ball, "Characters/ball", false, null),
-            Entry(CharacterId.Cube, "Characters/cube", true, null),
-            Entry(CharacterId.Dragon, "Characters/dragon", false, "Names/dragon")
+            new CharacterEntry {id = CharacterId.Ball, character = new CharacterConfig {spriteResourceName = "Characters/ball"}},
+            new CharacterEntry {id = CharacterId.Cube, character = new CharacterConfig {spriteResourceName = "Characters/cube", onlyVideoAd = true}},
+            new CharacterEntry {id = CharacterId.Dragon, character = new CharacterConfig {spriteResourceName = "Characters/dragon", nameReplacement = Resources.Load<Sprite>("Names/dragon")}}
         };
-    }
-
-    private CharacterEntry Entry(CharacterId id, string spriteResourceName, bool onlyVideoAd, string nameImage)
-    {
-        CharacterEntry entry = new CharacterEntry();
-        entry.id = id;
-        entry.character = new CharacterConfig();
-        entry.character.spriteResourceName = spriteResourceName;
-        entry.character.onlyVideoAd = onlyVideoAd;
-        if(nameImage != null)
-            entry.character.nameReplacement = Resources.Load<Sprite>(nameImage);
-        return entry;
     }
 
     public CharacterEntry[] GetAllCharacters()

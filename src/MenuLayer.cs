@@ -6,11 +6,6 @@ public class MenuLayer
     public MenuLayer below;
     private List<MenuPanel> panels = new List<MenuPanel>();
 
-    public MenuLayer(MenuLayer below)
-    {
-        this.below = below;
-    }
-
     public MenuPanel Current
     {
         get

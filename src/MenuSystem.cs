@@ -6,13 +6,12 @@ public class MenuSystem : MonoBehaviour
 {
     public MenuPanel firstScreen;
     public MessagePopup messagePopup;
-    public MenuLayer guiLayer;
-    public MenuLayer popupLayer;
+    public MenuLayer guiLayer = new MenuLayer();
+    public MenuLayer popupLayer = new MenuLayer();
 
     private void Awake()
     {
-        guiLayer = new MenuLayer(null);
-        popupLayer = new MenuLayer(guiLayer);
+        popupLayer.below = guiLayer;
     }
 
     private void Start()

@@ -9,11 +9,7 @@ public static class PlatformChecker
 #if TEST_IGL
             return PlatformTypes.TestIGL;
 #else
-            if(Application.platform == RuntimePlatform.Android)
-                return PlatformTypes.Android;
-            if(Application.platform == RuntimePlatform.IPhonePlayer)
-                return PlatformTypes.iOS;
-            return PlatformTypes.Desktop;
+            return Application.platform == RuntimePlatform.Android ? PlatformTypes.Android : PlatformTypes.Desktop;
 #endif
         }
     }

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 // The player's save, kept in PlayerPrefs and merged with the cloud copy on Syncronize.
@@ -81,20 +81,12 @@ public class SaveManager : MonoBehaviour
 
         PluginManager.Instance.CloudSave.Load((cloudData) =>
         {
-            Dictionary<string, int> cloud = new Dictionary<string, int>();
-            foreach(string pair in cloudData.Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] keyValue = pair.Split('=');
-                cloud[keyValue[0]] = int.Parse(keyValue[1]);
-            }
-
             string merged = "";
             foreach(string key in syncedKeys)
             {
-                int cloudValue;
-                cloud.TryGetValue(key, out cloudValue);
-                if(PlayerPrefs.GetInt(key) < cloudValue)
-                    PlayerPrefs.SetInt(key, cloudValue);
+                Match cloud = Regex.Match(cloudData, "\\b" + key + "=(\\d+)");
+                if(cloud.Success)
+                    PlayerPrefs.SetInt(key, Math.Max(PlayerPrefs.GetInt(key), int.Parse(cloud.Groups[1].Value)));
                 merged += key + "=" + PlayerPrefs.GetInt(key) + ";";
             }
             PluginManager.Instance.CloudSave.Save(merged);

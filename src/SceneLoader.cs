@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// Loads levels and keeps their data in levelData for the loaded level to read.
+// levelData is kept for the loaded level to read.
 public static class SceneLoader
 {
     public static Hashtable levelData;

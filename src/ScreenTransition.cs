@@ -22,8 +22,7 @@ public class ScreenTransition : MonoBehaviour
     private IEnumerator Fade()
     {
         CanvasGroup group = GetComponent<CanvasGroup>();
-        float start = Time.time;
-        while(Time.time - start < transitionTime)
+        for(float start = Time.time; Time.time - start < transitionTime; )
         {
             group.alpha = (Time.time - start) / transitionTime;
             yield return null;

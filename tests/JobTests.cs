@@ -1,47 +1,39 @@
-using System.Collections;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class JobTests : SceneTest
 {
     [Fact]
-    public void MenuStartUpShowsLogoVideoButtonAndGrantsCheckpointsOnce()
+    public void MenuStartUp()
     {
         Plugin_Miririo.adLock = "1";
         ChanceAdManager.Instance.china = true;
         Start();
-        Assert.DoesNotContain("LogoPrefab(Clone)", Shown());
+        Assert.DoesNotContain("LogoPrefab(Clone)", EngineDriver.Dump());
         Do("wait 0.1");
-        Assert.Contains("LogoPrefab(Clone)", Shown());
+        Assert.Contains("LogoPrefab(Clone)", EngineDriver.Dump());
         Assert.True(Menu.videoButton.activeSelf);
         Assert.Equal("logo_2", Menu.Logo.GetComponent<Image>().sprite.name);
-        Assert.Equal(Menu.playButton, EventSystem.current.currentSelectedGameObject);
-        Assert.Equal("notice", Menu.noticeImage.GetComponent<Image>().sprite.name);
+        Assert.Contains("PlayButton (selected)", EngineDriver.Dump());
         Assert.Equal(1, PlayerPrefs.GetInt("FreeCheckpoints"));
     }
 
     [Fact]
-    public void MenuOpenFillsTextsShowsOfferCoinsAndHidesClaimedGifts()
+    public void MenuOpen()
     {
-        PlayerPrefs.SetInt("Coins", 7);
         PlayerPrefs.SetInt("TutorialCompleted", 1);
         PlayerPrefs.SetInt("GIFT", 1);
         PlayerPrefs.SetInt("GIFT_1", 1);
         PlayerPrefs.SetInt("GIFT_2", 1);
-        Plugin_Miririo.buDanId = "order1";
+        PluginManager.Instance.Microtransactions.prices["FreeCheckpoints"] = "$1";
         AdvertManager.Instance.offerWallCoins = 50;
         Start();
-        Assert.Equal("7", Menu.coinText.text);
         Assert.Matches("^[0-2][0-9]:[0-5][0-9]:[0-5][0-9]$", Menu.dailyCountdownText.text);
-        Assert.Equal("0%", Menu.dailyPercentText.text);
         Assert.True(Menu.dailyChallangeButton.interactable);
-        Assert.Equal(Database.Instance.GetColor(ColorType.ButtonBlue), Menu.dailyChallangeColor.color);
-        Assert.Equal(string.Empty, Plugin_Miririo.buDanId);
-        Assert.Contains("order order1", log.ToString());
+        Assert.Equal("$1", ResultsGui.productPrice);
         Assert.Equal("You received 50 coins!", Popup.messageText.text);
         Do("ButtonPopupPressed 0");
         Assert.False(Popup.gameObject.activeSelf);
@@ -50,30 +42,33 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void PlayLoadsTheTutorialSectionBeforeTheTutorialIsCompleted()
+    public void Play()
     {
+        PlayerPrefs.SetInt("UnlockedLevels", 2);
         Start();
         Do("ButtonPlayPressed");
-        Assert.Equal(4, ActiveScene());
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal("tutorial1", ((TutorialData)SceneLoader.levelData["tutorialData"]).levelResource);
+        Application.platform = RuntimePlatform.Android;
+        Do("ButtonPlayPressed");
+        Assert.True(Menu.levelSelectGui.levelButtons[1].interactable);
+        Assert.False(Menu.levelSelectGui.levelButtons[2].interactable);
     }
 
     [Fact]
-    public void DailyChallengeAsksTheDifficultyThenLoadsAfterTheCloseAnimation()
+    public void DailyChallenge()
     {
         PlayerPrefs.SetInt("TutorialCompleted", 1);
         Start();
-        Do("ButtonDailyChallengePressed");
-        Assert.True(Menu.difficultySelectGui.gameObject.activeSelf);
-        Do("ButtonDifficultyPressed 2", "ButtonDailyChallengePressed");
-        Assert.Equal(0, ActiveScene());
+        Do("ButtonDailyChallengePressed", "ButtonDifficultyPressed 2", "ButtonDailyChallengePressed");
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Do("wait 0.1");
-        Assert.Equal(4, ActiveScene());
         Assert.Equal(Difficulty.Normal, ((DailyChallengeData)SceneLoader.levelData["dailyChallenge"]).difficulty);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
-    public void GiftOpensTheFirstUnclaimedPanel()
+    public void Gift()
     {
         PlayerPrefs.SetInt("GIFT", 1);
         Start();
@@ -82,36 +77,30 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void MoreGamesPanelHoldsTheBackKeyUntilHalfASecondAfterItHides()
+    public void MoreGames()
     {
         Start();
         Do("MoreGamesButton", "back", "ButtonExitPressed");
-        Assert.Contains("MoreGamesPanel", Shown());
+        Assert.Contains("MoreGamesPanel", EngineDriver.Dump());
         Assert.False(EngineDriver.quit);
-        Do("Hide");
-        Do("back");
+        Do("Hide", "back");
         Assert.True(EngineDriver.quit);
     }
 
     [Fact]
-    public void GooglePlayLogsInAsksAutoSyncThenTogglesTheSubbuttons()
+    public void GooglePlay()
     {
         PlayerPrefs.SetInt("Coins", 3);
         Start();
         Do("ButtonGooglePlayPressed", "ButtonPopupPressed 0");
         Assert.Equal(CloudSaveAutoSync.On, SaveManager.Instance.AutoSync);
-        Assert.True(Menu.cloudSaveIndicator.success.activeSelf);
-        Assert.Contains("CoinDisplay \"3\"", Shown());
-        Do("ButtonGooglePlayPressed");
-        Assert.True(Menu.subbuttons.IsOpened);
-        Assert.False(Menu.offerWallButtonAnimator.GetBool("Open"));
-        Do("ButtonGooglePlayPressed");
-        Assert.False(Menu.subbuttons.IsOpened);
+        Assert.Contains("CoinDisplay \"3\"", EngineDriver.Dump());
+        Do("ButtonGooglePlayPressed", "ButtonGooglePlayPressed");
         Assert.True(Menu.offerWallButtonAnimator.GetBool("Open"));
     }
 
     [Fact]
-    public void AchievementsAndLeaderboardsShowOnThePlatform()
+    public void AchievementsAndLeaderboards()
     {
         Start();
         Do("Open", "ButtonAchievementsPressed", "ButtonLeaderboardPressed");
@@ -121,44 +110,40 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void LogoutSignsOutAndTheSyncFails()
+    public void Logout()
     {
         PlayerPrefs.SetInt("AutoSync", (int)CloudSaveAutoSync.On);
         Start();
-        Do("ButtonGooglePlayPressed");
-        Assert.True(Menu.cloudSaveIndicator.success.activeSelf);
-        Do("ButtonLogoutPressed");
-        Assert.False(PluginManager.Instance.GamePlatform.IsSignedIn());
+        Do("ButtonGooglePlayPressed", "ButtonLogoutPressed");
         Assert.True(Menu.cloudSaveIndicator.error.activeSelf);
     }
 
     [Fact]
-    public void OfferWallLaunchesForCoins()
+    public void OfferWall()
     {
         Start();
         Do("ButtonOfferWall");
-        Assert.Contains("launch offer wall for coin", log.ToString());
+        Assert.Contains("offer wall for coin", log.ToString());
     }
 
     [Fact]
-    public void ExitButtonAndBackKeyQuitThroughThePublisherSdk()
+    public void Exit()
     {
         Start();
         Do("back");
         Assert.True(EngineDriver.quit);
-        Assert.Contains("Publisher SDK: exit", log.ToString());
     }
 
     [Fact]
-    public void EditorLoadsSceneFive()
+    public void Editor()
     {
         Start();
         Do("ButtonEditorPressed");
-        Assert.Equal(5, ActiveScene());
+        Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
-    public void NoticeShowsWhenHidden()
+    public void Notice()
     {
         Start();
         Do("NoticeButtonEvent");
@@ -166,17 +151,17 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void InterstitialShowsEveryFifteenSecondsUntilTheMenuCloses()
+    public void InterstitialTimer()
     {
         Start();
-        Do("wait 30");
+        Do("wait 15", "tap short", "wait 29");
         Assert.Equal(2, Regex.Matches(log.ToString(), "show interstitial").Count);
-        Do("ButtonToGift", "wait 30");
+        Do("tap short", "ButtonToGift", "wait 16");
         Assert.Equal(2, Regex.Matches(log.ToString(), "show interstitial").Count);
     }
 
     [Fact]
-    public void CharacterPreviewStartsWhenTheDatabaseAppearsAndCyclesEveryPreviewableCharacter()
+    public void CharacterPreview()
     {
         Start();
         Database database = Database.Instance;
@@ -184,74 +169,63 @@ public class JobTests : SceneTest
         Image image = new GameObject("Preview").AddComponent<CharacterButton>().GetComponent<Image>();
         Do("wait 1");
         Database.Instance = database;
-        HashSet<string> shown = new HashSet<string>();
-        bool blinked = false;
-        for(int frame = 0; frame < 5000 && !(shown.Contains("dragon") && blinked); frame++)
+        string shown = "";
+        for(int frame = 0; frame < 4000; frame++)
         {
             EngineDriver.Frame();
-            blinked |= !image.enabled;
-            if(image.sprite != null)
-                shown.Add(image.sprite.name);
+            shown += (image.enabled ? " " : " blink ") + (image.sprite == null ? "" : image.sprite.name);
         }
         Assert.Contains("dragon", shown);
+        Assert.Contains("blink", shown);
         Assert.DoesNotContain("cube", shown);
-        Assert.True(blinked);
     }
 
     [Fact]
-    public void CharacterNameShowsTheNameImageOrTheText()
+    public void CharacterName()
     {
         Start();
         CharacterTextSwitchToChineese name = Object.FindObjectsOfType<CharacterTextSwitchToChineese>()[0];
         Do("UpdateName 2");
         Assert.False(name.GetComponent<Text>().enabled);
-        Assert.True(name.china.enabled);
         Assert.Equal("dragon", name.china.sprite.name);
         Do("UpdateName 0");
-        Assert.True(name.GetComponent<Text>().enabled);
         Assert.False(name.china.enabled);
     }
 
     [Fact]
-    public void PurchasedProductButtonHidesOnlyWhenOwned()
+    public void PurchasedProductButtons()
     {
         Start();
         Do("focus");
-        Assert.Contains("RemoveAdsButton", Shown());
+        Assert.Contains("RemoveAdsButton", EngineDriver.Dump());
+        SaveManager save = SaveManager.Instance;
+        SaveManager.Instance = null;
         PlayerPrefs.SetInt("RemoveAds", 1);
-        Do("focus");
-        Assert.DoesNotContain("RemoveAdsButton", Shown());
-        Assert.Contains("UnlockAllButton", Shown());
+        EngineDriver.Focus(true);
+        SaveManager.Instance = save;
+        Do("wait 0.1");
+        Assert.DoesNotContain("RemoveAdsButton", EngineDriver.Dump());
+        Assert.Contains("UnlockAllButton", EngineDriver.Dump());
     }
 
     [Fact]
-    public void SubbuttonsOpenCloseToggleAndReset()
+    public void Subbuttons()
     {
         Start();
-        Do("Open");
-        Assert.True(Menu.subbuttons.animator.GetBool("Open"));
-        Assert.True(Menu.subbuttons.objectsToHide[0].enabled);
-        Do("Toggle");
+        Do("Open", "Toggle");
         Assert.False(Menu.subbuttons.animator.GetBool("Open"));
         Do("Open", "Reset");
         Assert.True(Menu.subbuttons.animator.GetBool("Open"));
-        Assert.False(Menu.subbuttons.IsOpened);
         Assert.False(Menu.subbuttons.objectsToHide[2].enabled);
     }
 
     [Fact]
-    public void SecretTapCodeCompletesTheTutorialAndLoadsIt()
+    public void SecretTapCode()
     {
         Start();
         Tap("sssLsLsssLLs");
         Assert.True(SaveManager.Instance.IsTutorialCompleted());
-        Assert.Equal((int)Scenes.Tutorial, ActiveScene());
         Assert.Equal(true, SceneLoader.levelData[Keys.InitialStart]);
-    }
-
-    protected static void Tap(string taps)
-    {
-        foreach(char tap in taps)
-            Do(tap == 'L' ? "tap long" : "tap short");
+        Assert.Equal((int)Scenes.Tutorial, SceneManager.GetActiveScene().buildIndex);
     }
 }

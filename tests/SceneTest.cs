@@ -1,15 +1,15 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from a fresh scene, as the start program builds it, and an empty save.
 public class SceneTest
 {
     protected StringWriter log = new StringWriter();
+    protected static MainMenuGui Menu { get { return MenuScene.menu; } }
+    protected static MessagePopup Popup { get { return MenuController.Instance.MenuSystem.messagePopup; } }
 
     public SceneTest()
     {
@@ -19,19 +19,7 @@ public class SceneTest
         AdvertManager.Instance = new AdvertManager();
         ChanceAdManager.Instance = new ChanceAdManager();
         Plugin_Miririo.adLock = "0";
-        Plugin_Miririo.buDanId = string.Empty;
-        ResultsGui.productPrice = null;
         Console.SetOut(log);
-    }
-
-    protected static MainMenuGui Menu
-    {
-        get { return MenuScene.menu; }
-    }
-
-    protected static MessagePopup Popup
-    {
-        get { return MenuController.Instance.MenuSystem.messagePopup; }
     }
 
     protected static void Start(bool connected = true)
@@ -43,17 +31,11 @@ public class SceneTest
 
     protected static void Do(params string[] lines)
     {
-        foreach(string line in lines)
-            MenuScene.Command(line);
+        foreach(string line in lines) MenuScene.Command(line);
     }
 
-    protected static int ActiveScene()
+    protected static void Tap(string taps)
     {
-        return SceneManager.GetActiveScene().buildIndex;
-    }
-
-    protected static string Shown()
-    {
-        return EngineDriver.Dump();
+        foreach(char tap in taps) Do(tap == 'L' ? "tap long" : "tap short");
     }
 }

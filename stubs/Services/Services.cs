@@ -1,8 +1,5 @@
-// Stand-ins for the outside services. They print what they would do; none earns, sells or grants
-// anything unless a test's own call sets it.
-// AdvertManager: the ad networks. ChanceAdManager: the channel's ad SDK. Plugin_Miririo: the
-// publisher's SDK. PluginManager: billing (an empty price list), sign-in (a local player) and cloud
-// save (one string in memory). AnalyticsManager: the analytics service.
+// Stand-ins for the outside services: they print what they would do and grant nothing unless a test
+// sets it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +16,6 @@ public class AdvertManager
     public void LaunchOfferWall(string currency) { Debug.Log("Ads: launch offer wall for " + currency); }
     public void ShowInterstitial() { Debug.Log("Ads: show interstitial"); }
 
-    // Calls back with the offer-wall coins earned since the last call.
     public void RefreshCoinRewards(Action<int> callback)
     {
         int coins = offerWallCoins;
@@ -71,7 +67,7 @@ public class Result<T>
 
 public class LeaderboardData
 {
-    public enum TimeScope { Today, Week, AllTime }
+    public enum TimeScope { AllTime }
 }
 
 public class Microtransactions
@@ -82,7 +78,7 @@ public class Microtransactions
     public void RequestProductData(string[] productIds, Action<Result<List<ProductData>>> callback)
     {
         List<ProductData> products = productIds.Where(prices.ContainsKey).Select(id => new ProductData { FormattedPrice = prices[id] }).ToList();
-        callback(new Result<List<ProductData>> { success = products.Count > 0, error = products.Count > 0 ? null : "No products", result = products });
+        callback(new Result<List<ProductData>> { success = products.Count > 0, result = products });
     }
 }
 

@@ -51,7 +51,6 @@ public static class EngineDriver
         foreach(MonoBehaviour b in Behaviours()) b.Send("OnApplicationQuit");
         foreach(MonoBehaviour b in GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToArray()) b.Send("OnDestroy");
         quit = true;
-        Debug.Log("Application quit");
     }
 
     // Empties the scene and resets the engine's state, for tests.

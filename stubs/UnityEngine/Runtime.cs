@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's runtime API (Unity is not rebuilt): time, input, random numbers,
-// PlayerPrefs in memory, logging, the application, resources, web requests, animation and value types.
+// Stand-in for the Unity engine's runtime API (Unity is not rebuilt); PlayerPrefs are kept in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,8 +44,8 @@ public static class Debug
     public static void Log(object message) { Console.WriteLine(message); }
 }
 
-public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
-public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+public enum RuntimePlatform { LinuxPlayer, Android }
+public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 public static class Application
 {
@@ -67,15 +66,13 @@ public static class Application
 public class Texture2D : Object
 {
     public int width, height;
-    public Texture2D(int width, int height) { this.width = width; this.height = height; }
     // Sized from the PNG header: IHDR width and height, big-endian.
-    internal static Texture2D FromPng(byte[] png) { return new Texture2D(png[18] << 8 | png[19], png[22] << 8 | png[23]); }
+    internal static Texture2D FromPng(byte[] png) { return new Texture2D { width = png[18] << 8 | png[19], height = png[22] << 8 | png[23] }; }
 }
 
 public class Sprite : Object
 {
-    public Texture2D texture;
-    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture.name }; }
+    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name }; }
 }
 
 public static class Resources
@@ -84,8 +81,7 @@ public static class Resources
     public static T Load<T>(string path) where T : Object
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
-        if(!File.Exists(file)) return null;
-        return new Sprite { name = Path.GetFileName(path), texture = Texture2D.FromPng(File.ReadAllBytes(file)) } as T;
+        return File.Exists(file) ? new Sprite { name = Path.GetFileName(path) } as T : null;
     }
 }
 
@@ -130,13 +126,11 @@ public class AsyncOperation : YieldInstruction
 {
     public bool allowSceneActivation = true, isDone;
     internal int scene;
-    internal override bool Ready() { return isDone; }
 }
 
 public struct Vector2
 {
-    public float x, y;
-    public Vector2(float x, float y) { this.x = x; this.y = y; }
+    public Vector2(float x, float y) { }
 }
 
 public struct Vector3
@@ -152,8 +146,7 @@ public struct Vector3
 
 public struct Rect
 {
-    public float x, y, width, height;
-    public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+    public Rect(float x, float y, float width, float height) { }
 }
 
 public struct Color
