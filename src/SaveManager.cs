@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
-// The player's save, kept in PlayerPrefs and merged with the cloud copy on Syncronize.
 public class SaveManager : MonoBehaviour
 {
     public static SaveManager Instance;

@@ -51,6 +51,7 @@ public class JobTests : SceneTest
         Assert.Equal("tutorial1", ((TutorialData)SceneLoader.levelData["tutorialData"]).levelResource);
         Application.platform = RuntimePlatform.Android;
         Do("ButtonPlayPressed");
+        Assert.True(Menu.levelSelectGui.gameObject.activeSelf);
         Assert.True(Menu.levelSelectGui.levelButtons[1].interactable);
         Assert.False(Menu.levelSelectGui.levelButtons[2].interactable);
     }

@@ -48,7 +48,7 @@ public class RuleTests : SceneTest
             Do(button);
             Assert.StartsWith("No internet", Popup.messageText.text);
             Do("ButtonPopupPressed 0");
-            Assert.False(Popup.gameObject.activeSelf);
+            Assert.Contains("PlayButton (selected)", EngineDriver.Dump());
             Popup.messageText.text = "";
         }
     }

@@ -13,6 +13,7 @@ public static class EngineDriver
     public static bool quit;
 
     private static MonoBehaviour[] Behaviours() { return Object.FindObjectsOfType<MonoBehaviour>(); }
+    private static MonoBehaviour[] All() { return GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray(); }
 
     public static void Frame()
     {
@@ -29,7 +30,7 @@ public static class EngineDriver
             if(!b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; b.Send("Start"); }
         foreach(MonoBehaviour b in behaviours)
             if(b.enabled && b.gameObject.activeInHierarchy) b.Send("Update");
-        foreach(MonoBehaviour b in Behaviours()) b.RunInvokes();
+        foreach(MonoBehaviour b in All()) b.RunInvokes();
         foreach(MonoBehaviour b in Behaviours()) b.RunCoroutines();
         Input.mouseDown = false;
         Input.keyDown = KeyCode.None;
@@ -49,7 +50,7 @@ public static class EngineDriver
     public static void Quit()
     {
         foreach(MonoBehaviour b in Behaviours()) b.Send("OnApplicationQuit");
-        foreach(MonoBehaviour b in GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToArray()) b.Send("OnDestroy");
+        foreach(MonoBehaviour b in All().Where(b => b.awoken)) b.Send("OnDestroy");
         quit = true;
     }
 
