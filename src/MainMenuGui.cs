@@ -108,6 +108,7 @@ public class MainMenuGui : MenuPanel
             startTime = Time.time - startTime;
             Debug.Log("WWW加载用时:" + startTime);
         }
+        www.Dispose();
 
     }
 
@@ -370,6 +371,7 @@ public class MainMenuGui : MenuPanel
         data["dailyChallenge"] = dailyChallengeData;
         // Loads the level but keeps it inactive until the menu close animation finishes below.
         SceneLoader.LoadLevel(4, true, data, true);
+        yield return new WaitForSeconds(seconds);
         
         Logger.Log("Animator normalized time: " + Animator.GetCurrentAnimatorStateInfo(0).normalizedTime, "ff00ff");
         // First waits for any finished state to be replaced by the new close state (normalized

@@ -49,7 +49,7 @@ public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 public static class Application
 {
-    // Both settable here only, so that tests can take the other branches.
+    // Settable for tests.
     public static RuntimePlatform platform;
     internal static NetworkReachability? reachability;
 
@@ -77,7 +77,7 @@ public class Sprite : Object
 
 public static class Resources
 {
-    // PNGs shipped under src/Resources/ and copied beside the program; null when absent.
+    // PNGs copied beside the program; null when absent.
     public static T Load<T>(string path) where T : Object
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
@@ -85,7 +85,7 @@ public static class Resources
     }
 }
 
-public class WWW : YieldInstruction
+public class WWW : YieldInstruction, IDisposable
 {
     private static HttpClient client = new HttpClient();
     private Task<byte[]> request;
@@ -94,6 +94,7 @@ public class WWW : YieldInstruction
     public string error { get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; } }
     public Texture2D texture { get { return Texture2D.FromPng(request.Result); } }
     internal override bool Ready() { return isDone; }
+    public void Dispose() { request.Dispose(); }
 }
 
 public struct AnimatorStateInfo
