@@ -76,7 +76,7 @@ public class CharacterButton : MonoBehaviour
         while(true)
         {
             // Polls each frame until Database exists, then builds the list once.
-            if(Database.Instance != null && (characterList == null))
+            if(Database.Instance != null && characterList == null)
             {
                 LoadAllCharacter();
                 break;

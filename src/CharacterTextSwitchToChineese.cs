@@ -10,7 +10,7 @@ public class CharacterTextSwitchToChineese : MonoBehaviour
 
 	private void Awake()
 	{
-		this.text = base.GetComponent<Text>();
+		text = GetComponent<Text>();
 	}
 
 	public void UpdateName(CharacterId id)
@@ -20,12 +20,12 @@ public class CharacterTextSwitchToChineese : MonoBehaviour
 		// sprite.
 		if (ballPrefab.nameReplacement != null)
 		{
-			this.text.enabled = false;
-			this.china.enabled = true;
-			this.china.sprite = ballPrefab.nameReplacement;
+			text.enabled = false;
+			china.enabled = true;
+			china.sprite = ballPrefab.nameReplacement;
 			return;
 		}
-		this.text.enabled = true;
-		this.china.enabled = false;
+		text.enabled = true;
+		china.enabled = false;
 	}
 }

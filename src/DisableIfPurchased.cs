@@ -18,7 +18,7 @@ public class DisableIfPurchased : MonoBehaviour
 			return;
 		}
 
-		switch(((Products)Enum.Parse(typeof(Products), product)))
+		switch((Products)Enum.Parse(typeof(Products), product))
 		{
 			case Products.RemoveAds:
 				if(SaveManager.Instance.IsRemoveAdsPurchased())

@@ -44,7 +44,7 @@ public class SuperSecret : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             SaveManager.Instance.RegisterTutorialCompleted();
                 Hashtable loadLevelData = new Hashtable();
                 loadLevelData[Keys.InitialStart] = true;
-                SceneLoader.LoadLevel(((int)Scenes.Tutorial), false, loadLevelData, true);    
+                SceneLoader.LoadLevel((int)Scenes.Tutorial, false, loadLevelData, true);    
         }
     }
 
