@@ -38,7 +38,7 @@ public class CharacterButton : MonoBehaviour
             anim.Initialize(characterList[UnityEngine.Random.Range(0, characterList.Count)]);
 
             Vector3 scale = Vector3.zero;
-            Vector3 step = new Vector3(1f, 1f, 1f) * 0.05f;
+            Vector3 step = Vector3.one * 0.05f;
             // Grows by 0.05 per axis each frame until sqrMagnitude reaches 2 (3 * 0.82² ≈ 2.0),
             // about 17 frames, then snaps to scale 1.
             while(scale.sqrMagnitude < 2f)
