@@ -102,9 +102,8 @@ public class MainMenuGui : MenuPanel
         // On a download error the notice keeps its existing sprite.
         if(www != null && string.IsNullOrEmpty(www.error))
         {
-            Texture2D temp = www.texture;
-            var tempSprite = Sprite.Create(temp, new Rect(0, 0, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-            noticeImage.transform.GetComponent<Image>().sprite = tempSprite;
+            Texture2D texture = www.texture;
+            noticeImage.transform.GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             startTime = Time.time - startTime;
             Debug.Log("WWW加载用时:" + startTime);
         }
