@@ -13,12 +13,12 @@ public class SuperSecret : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     private float downStartedTime;
 
-    private List<bool> list;
+    private List<bool> taps;
     private List<bool> skip;
     
     public SuperSecret()
     {
-        list = new List<bool>();
+        taps = new List<bool>();
         skip = new List<bool>()
         {
             false, false, false, true, false, true, false, false, false, true, true, false
@@ -32,14 +32,14 @@ public class SuperSecret : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        // Every tap is kept, so the list grows with each press for the life of this object.
-        list.Add((Time.time - downStartedTime) > longTreshold);
+        // Every tap is kept, so taps grows with each press for the life of this object.
+        taps.Add((Time.time - downStartedTime) > longTreshold);
         Check();
     }
 
     private void Check()
     {
-        if(IsTailing(list, skip))
+        if(IsTailing(taps, skip))
         {
             SaveManager.Instance.RegisterTutorialCompleted();
                 Hashtable loadLevelData = new Hashtable();
