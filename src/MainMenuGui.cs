@@ -310,7 +310,7 @@ public class MainMenuGui : MenuPanel
 
     public void ButtonEditorPressed()
     {
-        SceneLoader.LoadLevel(5);
+        SceneLoader.LoadLevel((int)Scenes.Editor);
     }
 
     /// <summary>
@@ -369,7 +369,7 @@ public class MainMenuGui : MenuPanel
         Hashtable data = new Hashtable();
         data["dailyChallenge"] = dailyChallengeData;
         // Loads the level but keeps it inactive until the menu close animation finishes below.
-        SceneLoader.LoadLevel(4, true, data, true);
+        SceneLoader.LoadLevel((int)Scenes.Game, true, data, true);
         yield return new WaitForSeconds(seconds);
         
         Logger.Log("Animator normalized time: " + Animator.GetCurrentAnimatorStateInfo(0).normalizedTime, "ff00ff");
@@ -644,7 +644,7 @@ public class MainMenuGui : MenuPanel
 
         Hashtable levelData = new Hashtable();
         levelData.Add("tutorialData", tutorialData);
-        SceneLoader.LoadLevel(4, levelData);
+        SceneLoader.LoadLevel((int)Scenes.Game, levelData);
     }
 
     private void CheckForUndecidedAutoSync()

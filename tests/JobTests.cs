@@ -47,7 +47,7 @@ public class JobTests : SceneTest
         PlayerPrefs.SetInt("UnlockedLevels", 2);
         Start();
         Do("ButtonPlayPressed");
-        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal((int)Scenes.Game, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal("tutorial1", ((TutorialData)SceneLoader.levelData["tutorialData"]).levelResource);
         Application.platform = RuntimePlatform.Android;
         Do("ButtonPlayPressed");
@@ -65,7 +65,7 @@ public class JobTests : SceneTest
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Do("wait 0.1");
         Assert.Equal(Difficulty.Normal, ((DailyChallengeData)SceneLoader.levelData["dailyChallenge"]).difficulty);
-        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal((int)Scenes.Game, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
@@ -140,7 +140,7 @@ public class JobTests : SceneTest
     {
         Start();
         Do("ButtonEditorPressed");
-        Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal((int)Scenes.Editor, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
