@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : SceneTest
+public class MenuTests : SceneTest
 {
     [Fact]
     public void MenuStartUp()
