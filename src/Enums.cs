@@ -43,6 +43,7 @@ public enum PlatformTypes
 
 public enum Scenes
 {
+    MainMenu = 0,
     Tutorial = 3,
     Game = 4,
     Editor = 5
